@@ -257,7 +257,7 @@ public class TXTFileComFun : MonoBehaviour {
 
     public void OnTimedEvent(System.Object source, ElapsedEventArgs e) {
         sLoadingMovie = "DiaoYongLe";
-        bPlayIsOver = false;
+        bPlayIsOver = true;
     }
 
     void StopMoviePlay() {
