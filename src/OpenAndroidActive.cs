@@ -1715,6 +1715,7 @@ public class OpenAndroidActive : MonoBehaviour
                 wish_MPCR.SetVolume(wish_SetVolume);
                 wish_MediaSpeedKJ = 1;
                 wish_MediaSpeedKT = -1;
+                wish_MPCR.SetSpeed(wish_MediaSpeedKJ);
                 wish_isVoicekuaijinortui = false;
                 wish_MPCR.Play();
                 FileComFun.globalTimer.Enabled = true;
@@ -1757,6 +1758,7 @@ public class OpenAndroidActive : MonoBehaviour
                 }
                 wish_MediaCountKJ = 0;
                 wish_MediaSpeedKT = -1;
+                wish_MPCR.SetSpeed(wish_MediaSpeedKJ);
                 wish_MPCR.SetVolume(0);
                 wish_isVoicekuaijinortui = true;
             }
@@ -1773,6 +1775,7 @@ public class OpenAndroidActive : MonoBehaviour
                 }
                 wish_MediaCountKT = 0;
                 wish_MediaSpeedKJ = 1;
+                wish_MPCR.SetSpeed(wish_MediaSpeedKT);
                 wish_MPCR.SetVolume(0);
                 wish_isVoicekuaijinortui = true;
             }
