@@ -1876,7 +1876,7 @@ public class OpenAndroidActive : MonoBehaviour
                 {
                     wish_MediaCountKT++;
                 }
-                indext += KeyWord.Length;
+                indext = wish_indext + KeyWord.Length;
             }
         }
         else
