@@ -1333,7 +1333,7 @@ public class OpenAndroidActive : MonoBehaviour
     {
         sIsResource = "2";
 
-        if (sLocalPathArray != null && sLocalThumbnailPathArray != null && sLocalThumbnailPathArray.Length == 0 && sLocalPathArray.Length == 0)
+        if (sLocalPath.Equals(string.Empty))
         {
             wish_NullMovie.SetActive(true);
         }
