@@ -11,6 +11,7 @@ public static class Program
     {
         Levels.Register();
         Engine.LoadLevel(0);
+        Engine.Step(); // level 0 routes at once: the first command meets the level it routed to
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
         {
