@@ -78,6 +78,8 @@ public static class Program
         if (GUI.Drawn.Count > 0) w.WriteLine("gui: " + string.Join(", ", GUI.Drawn));
         UISlider slider = Engine.Objects.Select(o => o.GetComponent<UISlider>()).FirstOrDefault(s => s != null);
         if (slider != null) w.WriteLine("slider: " + slider.value.ToString("0.###", CultureInfo.InvariantCulture));
+        GameObject head = GameObject.Find("Head");
+        if (head != null) w.WriteLine("head: rotation " + head.transform.rotation);
         return w.ToString();
     }
 }

@@ -35,6 +35,7 @@ namespace UnityEngine
             pendingLevel = -1; time = 0; QuitRequested = false; deferredAwake = null;
             Application.loadedLevelName = string.Empty; Application.loadedLevel = -1;
             Input.Reset(); GUI.Reset(); PlayerPrefs.DeleteAll(); GL.Calls.Clear();
+            Screen.Reset(); Application.targetFrameRate = 0;
         }
 
         public static void RegisterLevel(int index, string name, Action build) { levels[index] = (name, build); }

@@ -181,6 +181,7 @@ namespace UnityEngine
         public static int width = 1280, height = 720;
         public static int sleepTimeout = SleepTimeout.SystemSetting;
         public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
+        internal static void Reset() { width = 1280; height = 720; sleepTimeout = SleepTimeout.SystemSetting; }
     }
 
     public static class QualitySettings { public static int antiAliasing; }
