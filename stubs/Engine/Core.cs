@@ -173,15 +173,12 @@ namespace UnityEngine
             }
         }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Transform FindChild(string name)
         {
             foreach (Transform t in children) if (t.name == name) return t;
             return null;
         }
-        public Transform Find(string name) { return FindChild(name); }
 
         public Vector3 lossyScale
         {
@@ -208,7 +205,6 @@ namespace UnityEngine
             get { return localRotation.eulerAngles; }
             set { localRotation = Quaternion.Euler(value); }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
     }
 }

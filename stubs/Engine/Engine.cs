@@ -282,7 +282,6 @@ namespace UnityEngine
     {
         public static float time { get { return Engine.time; } }
         public static float deltaTime { get { return Engine.StepSeconds; } }
-        public static float fixedDeltaTime { get { return Engine.StepSeconds; } }
         public static float realtimeSinceStartup { get { return Engine.time; } }
     }
 

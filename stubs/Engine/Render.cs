@@ -51,8 +51,6 @@ namespace UnityEngine
         public Material material { get { return own ?? (own = new Material()); } set { own = value; } }
     }
 
-    public class Shader : Object { }
-
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
@@ -82,9 +80,8 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         public static RenderTexture active;
-        public static string globalTexture;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public void SetGlobalShaderProperty(string propertyName) { globalTexture = propertyName; GL.Calls.Add("Global " + propertyName + " " + name); }
+        public void SetGlobalShaderProperty(string propertyName) { GL.Calls.Add("Global " + propertyName + " " + name); }
     }
 
     /// <summary>Records the immediate-mode calls, one string each, in invariant culture: no drawing.</summary>
@@ -103,7 +100,7 @@ namespace UnityEngine
     }
 
     public class GUIStyle { public int fontSize; }
-    public class GUISkin : Object { public GUIStyle label = new GUIStyle(); public GUIStyle button = new GUIStyle(); }
+    public class GUISkin : Object { public GUIStyle label = new GUIStyle(); }
     public class GUILayoutOption { }
 
     /// <summary>Buttons return true in the step where the host clicked their label; labels record their text.</summary>
