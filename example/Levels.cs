@@ -142,7 +142,7 @@ public static class Levels
         GameObject xz = Make("XZ", null, 0, 0, 4);
         Add<Renderer>(xz);
         Icons icons = Add<Icons>(xz);
-        icons.frames = Enumerable.Range(0, 15).Select(i => (Texture)new Texture2D(1, 1) { name = "XZ" + i }).ToArray();
+        icons.frames = Enumerable.Range(0, 20).Select(i => (Texture)new Texture2D(1, 1) { name = "XZ" + i }).ToArray();
         GameObject lz = Make("LZ");
         lz.SetActive(false);
         GameObject lzPoint = Make("LZponit", null, 0, 0, 4);
