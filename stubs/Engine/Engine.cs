@@ -376,17 +376,15 @@ namespace UnityEngine
                 if (box == null || !box.enabled) continue;
                 Vector3 s = go.transform.lossyScale;
                 Vector3 half = new Vector3(Math.Abs(box.size.x * s.x), Math.Abs(box.size.y * s.y), Math.Abs(box.size.z * s.z)) * 0.5f;
-                Vector3 c = go.transform.position + box.center;
+                Vector3 c = go.transform.position + box.center, min = c - half, max = c + half;
+                float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+                float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
                 float near = 0, far = float.MaxValue;
                 bool miss = false;
                 for (int a = 0; a < 3 && !miss; a++)
                 {
-                    float o = a == 0 ? ray.origin.x : a == 1 ? ray.origin.y : ray.origin.z;
-                    float d = a == 0 ? ray.direction.x : a == 1 ? ray.direction.y : ray.direction.z;
-                    float lo = (a == 0 ? c.x - half.x : a == 1 ? c.y - half.y : c.z - half.z);
-                    float hi = (a == 0 ? c.x + half.x : a == 1 ? c.y + half.y : c.z + half.z);
-                    if (Math.Abs(d) < 1e-8f) { miss = o < lo || o > hi; continue; }
-                    float t1 = (lo - o) / d, t2 = (hi - o) / d;
+                    if (Math.Abs(d[a]) < 1e-8f) { miss = o[a] < lo[a] || o[a] > hi[a]; continue; }
+                    float t1 = (lo[a] - o[a]) / d[a], t2 = (hi[a] - o[a]) / d[a];
                     near = Math.Max(near, Math.Min(t1, t2));
                     far = Math.Min(far, Math.Max(t1, t2));
                     miss = near > far;

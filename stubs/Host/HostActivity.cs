@@ -47,7 +47,7 @@ public class HostActivity : AndroidJavaObject
                     : new List<string>();
                 Engine.SendMessageToAll("LocalResourcePath", string.Join("|", videos));
                 Engine.SendMessageToAll("LocalResourceThumbnailPath",
-                    string.Join("|", videos.Select(v => File.Exists(Path.ChangeExtension(v, ".jpg")) ? Path.ChangeExtension(v, ".jpg") : string.Empty)));
+                    string.Join("|", videos.Select(v => Path.ChangeExtension(v, ".jpg")).Select(jpg => File.Exists(jpg) ? jpg : string.Empty)));
                 Engine.SendMessageToAll("isResourceLocalPath", "2", 1f);
                 break;
             case "SpeechRecognitionAlready":

@@ -35,17 +35,15 @@ public class UIProgressBar : MonoBehaviour
     public float value
     {
         get { return mValue; }
-        set { mValue = Clamp01(value); }
+        set { mValue = Mathf.Clamp01(value); }
     }
 
     /// <summary>Fraction of the background's width that a local x position reaches, clamped to 0..1.</summary>
     public float LocalToValue(Vector2 local)
     {
         if (backgroundWidget == null || backgroundWidget.width == 0) return 0f;
-        return Clamp01(local.x / backgroundWidget.width);
+        return Mathf.Clamp01(local.x / backgroundWidget.width);
     }
-
-    private static float Clamp01(float v) { return v < 0f ? 0f : (v > 1f ? 1f : v); }
 }
 
 public class UISlider : UIProgressBar { }
