@@ -89,8 +89,7 @@ public static class Levels
             .Select(n => { GameObject s = Make(n, null, 0, 0, 8); Add<Renderer>(s); return s; }).ToArray();
 
         // The backdrop and the gaze targets in front of it.
-        Remote("UIRemote", null, 0, 0).transform.localPosition = new Vector3(0, 0, 6);
-        GameObject.Find("UIRemote").transform.localScale = new Vector3(20, 20, 0.01f);
+        Make("UIRemote", null, 0, 0, 6, collider: true, tag: "Remote").transform.localScale = new Vector3(20, 20, 0.01f);
         Remote("Ctrl", null, -3, 0.5f);
         GameObject yuyin = Make("yuyin", null, 3, -0.5f, 5, collider: true);
         GameObject playerYP = Make("PlayerYP", null, -3, -0.5f, 5, collider: true);
