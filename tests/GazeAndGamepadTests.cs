@@ -7,12 +7,7 @@ using Xunit;
 public class GazeAndGamepadTests
 {
     /// <summary>The cinema with a.mp4 playing on the PT player and a, b, c, d in the library.</summary>
-    static MediaPlayerCtrl Playing()
-    {
-        Sd.Start("0", "0", Sd.Card("a.mp4", "b.mp4", "c.mp4", "d.mp4")[0]);
-        Engine.Run(13f);
-        return Sd.Movie();
-    }
+    static MediaPlayerCtrl Playing() { return Sd.Playing(Sd.Card("a.mp4", "b.mp4", "c.mp4", "d.mp4")[0]); }
 
     /// <summary>Crosses the backdrop for a step, then dwells on the named object.</summary>
     static void Gaze(string name, float seconds = 2.2f)

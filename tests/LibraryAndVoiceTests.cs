@@ -14,14 +14,6 @@ public class LibraryAndVoiceTests
     static string Thumb(int i) { return Sd.Find("selectVideo" + i).renderer.material.mainTexture.name; }
     static string VoiceFile() { return File.ReadAllText(Path.Combine(HostActivity.VoiceFolder, HostActivity.VoiceFile)).Trim(); }
 
-    /// <summary>Starts the cinema with the movie and runs until it plays; returns the PT player.</summary>
-    static MediaPlayerCtrl Playing(string movie)
-    {
-        Sd.Start("0", "0", movie);
-        Engine.Run(13f);
-        return Sd.Movie();
-    }
-
     [Fact]
     public void TheMovieStopsAtItsEndAndPlaysAgainThreeSecondsLater()
     {
@@ -152,7 +144,7 @@ public class LibraryAndVoiceTests
     [Fact]
     public void SpokenCommandsDriveThePlayerAndAreConsumed()
     {
-        MediaPlayerCtrl movie = Playing(Sd.Card("a.mp4")[0]);
+        MediaPlayerCtrl movie = Sd.Playing(Sd.Card("a.mp4")[0]);
         Do("say 我要快进", "wait 1");
         Assert.Equal(2f, movie.Speed);
         Assert.Equal(0f, movie.Volume);
@@ -182,7 +174,7 @@ public class LibraryAndVoiceTests
     [InlineData("静音", MEDIAPLAYER_STATE.PLAYING, 1, 0)]
     public void TheLastKeywordSpokenWinsAndSynonymsCount(string said, MEDIAPLAYER_STATE state, float speed, double volume)
     {
-        MediaPlayerCtrl movie = Playing(Sd.Card("a.mp4")[0]);
+        MediaPlayerCtrl movie = Sd.Playing(Sd.Card("a.mp4")[0]);
         foreach (string part in said.Split('|')) Do("say " + part, "wait 1");
         Assert.Equal(state, movie.State);
         Assert.Equal(speed, movie.Speed);
@@ -195,7 +187,7 @@ public class LibraryAndVoiceTests
     [InlineData("减少音量", -0.1)] // in floats 0.5 - 5 x 0.1 stays just above 0: one step more
     public void SpokenVolumeStepsATenthAndStopsAtItsBound(string said, double bound)
     {
-        MediaPlayerCtrl movie = Playing(Sd.Card("a.mp4")[0]);
+        MediaPlayerCtrl movie = Sd.Playing(Sd.Card("a.mp4")[0]);
         for (int i = 0; i < 7; i++) Do("say " + said, "wait 1");
         Assert.Equal(bound, movie.Volume, 3);
         Assert.Equal(said, VoiceFile());

@@ -30,6 +30,14 @@ public static class Sd
         return host;
     }
 
+    /// <summary>Starts the cinema with the movie and runs until it plays; returns the PT player.</summary>
+    public static MediaPlayerCtrl Playing(string movie)
+    {
+        Start("0", "0", movie);
+        Engine.Run(13f);
+        return Movie();
+    }
+
     /// <summary>Writes a minimal MP4 (ftyp, moov/mvhd) whose duration is the given milliseconds.</summary>
     public static string Movie(string name, int durationMs = 60000)
     {
