@@ -24,7 +24,7 @@ public class Icons : MonoBehaviour
 		{
 			nextFire = Time.time + fireRate;
             renderer.material.mainTexture = frames [index];
-            index++;
+            index = (index + 1) % frames.Length;
         }
     }
 	

@@ -63,14 +63,16 @@ public class CinemaPartsTests
     }
 
     [Fact]
-    public void TheSelectionIconTurnsAFrameEvery011SecondsAndStartsOverOnInit()
+    public void TheSelectionIconTurnsAFrameEvery011SecondsWrapsAndStartsOverOnInit()
     {
         Sd.Start("0", "0", " ");
+        Icons icons = Sd.Get<Icons>("XZ");
+        icons.frames = icons.frames.Take(4).ToArray();
         Engine.Run(1f);
         Program.Look("Ctrl");
         List<string> frames = Frames(60);
-        string[] expected = Enumerable.Range(0, 4).SelectMany(i => Enumerable.Repeat("XZ" + i, 6)).ToArray();
-        Assert.Equal(expected, frames.Skip(1).Take(24));
+        string[] expected = Enumerable.Range(0, 5).SelectMany(i => Enumerable.Repeat("XZ" + i % 4, 6)).ToArray();
+        Assert.Equal(expected, frames.Skip(1).Take(30));
         Program.Look("UIRemote");
         Engine.Step();
         Assert.Equal("XZ0", Sd.Find("XZ").renderer.material.mainTexture.name);
