@@ -1363,6 +1363,7 @@ public class OpenAndroidActive : MonoBehaviour
     {
         yield return new WaitForSeconds(waitTime);
         infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
+        if (infoall == null || infoall.Count < 2) yield break;
         TXTFileComFun.sPlayMode = infoall[0].ToString();
         isSelectMovie = infoall[1].ToString();
         if (isSelectMovie == "1")

@@ -62,14 +62,14 @@ public class PanoramicVideoPlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// The file is read only after waitTime seconds. A missing file leaves the path empty and the
-    /// mode "0". Any mode other than "20" loads nothing here.
+    /// The file is read only after waitTime seconds. A missing or empty file leaves the path empty
+    /// and the mode "0". Any mode other than "20" loads nothing here.
     /// </summary>
     private IEnumerator waitAndPlayFile4(float waitTime) {
         
         yield return new WaitForSeconds(waitTime);
         infoall =LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
-        if (infoall == null) {
+        if (infoall == null || infoall.Count == 0) {
             FileTextPath =string.Empty;
             sPlayMode = "0";
         } else {
@@ -182,12 +182,13 @@ public class PanoramicVideoPlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// The file must have at least two lines: mode first, then the selection flag. A flag of "1"
-    /// reloads level 0.
+    /// The file's lines are the mode first, then the selection flag. A flag of "1" reloads level 0;
+    /// a missing file, or one of fewer than two lines, changes nothing.
     /// </summary>
     private IEnumerator waitAndReadFile(float waitTime) {
         yield return new WaitForSeconds(waitTime);
         infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
+        if (infoall == null || infoall.Count < 2) yield break;
         sPlayMode = infoall[0].ToString();
         isSelectMovie = infoall[1].ToString();
         if (isSelectMovie == "1") {

@@ -5,7 +5,7 @@ using System.IO;
 
 /// <summary>
 /// Routes by the first line of the mode file: "20" loads level 2, anything else level 1. A missing
-/// file counts as mode "0".
+/// or empty file counts as mode "0".
 /// </summary>
 public class ScenenItialize : MonoBehaviour {
     //--------------------------------console script variable
@@ -27,7 +27,7 @@ public class ScenenItialize : MonoBehaviour {
         // The level load takes effect after this frame, so the file is read on the first Update
         // and the scene is then replaced.
         infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
-        sPlayMode = infoall == null ? "0" : infoall[0].ToString();
+        sPlayMode = infoall == null || infoall.Count == 0 ? "0" : infoall[0].ToString();
 
         if (sPlayMode == "20") {
             Application.LoadLevel(2);

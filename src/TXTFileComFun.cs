@@ -332,7 +332,7 @@ public class TXTFileComFun : MonoBehaviour {
     private IEnumerator waitAndPlayFile4(float waitTime) {
         yield return new WaitForSeconds(waitTime);
         infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
-		if (infoall == null) {
+		if (infoall == null || infoall.Count == 0) {
 			FileTextPath =string.Empty;
 			sPlayMode = "0";
 		} else {

@@ -15,13 +15,13 @@ public static class Sd
         return System.Array.ConvertAll(movies, m => Movie(m));
     }
 
-    /// <summary>Writes the mode file's lines (none: no file) and starts the example, past level 0's first step.</summary>
+    /// <summary>Writes the mode file's lines (null: no file) and starts the example, past level 0's first step.</summary>
     public static HostActivity Start(params string[] modeLines)
     {
         string modeFile = Path.Combine(Levels.ModeFolder, Levels.ModeFile);
         Directory.CreateDirectory(Levels.ModeFolder);
         File.Delete(modeFile);
-        if (modeLines.Length > 0) File.WriteAllLines(modeFile, modeLines);
+        if (modeLines != null) File.WriteAllLines(modeFile, modeLines);
         Program.Say("empty");
         OpenDiveSensor.StartPerspectiveReduction = false;
         HostActivity host = Levels.Register();

@@ -13,9 +13,19 @@ public class StartAndPlaybackTests
     [InlineData(null, "cinema2")]
     public void TheStartRoutesByTheModeFilesFirstLine(string mode, string level)
     {
-        if (mode == null) Sd.Start(); else Sd.Start(mode, "0", "x.mp4");
+        if (mode == null) Sd.Start(null); else Sd.Start(mode, "0", "x.mp4");
         Engine.Run(0.1f);
         Assert.Equal(level, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void AnEmptyModeFileStartsTheCinemaInModeZero()
+    {
+        Sd.Start(new string[0]);
+        Engine.Run(1.6f);
+        Assert.Equal("cinema2", Application.loadedLevelName);
+        Assert.Equal("100", Sd.Get<CameraSeeControlLeft>("CameraLeft").sPlayMode);
+        Assert.NotNull(Sd.Get<TXTFileComFun>("OVRCameraController").globalTimer);
     }
 
     [Theory]
