@@ -1337,6 +1337,11 @@ public class OpenAndroidActive : MonoBehaviour
         {
             wish_NullMovie.SetActive(true);
         }
+
+        for (int i = 0; sLocalThumbnailPathArray != null && i < 3 && iNowSV1Index + i < sLocalThumbnailPathArray.Length; i++)
+        {
+            StartCoroutine(ReadImgForSelectVideo(sLocalThumbnailPathArray[iNowSV1Index + i], i + 1));
+        }
     }
 
     void OnGUI()

@@ -53,17 +53,18 @@ public class LibraryAndVoiceTests
     public void TheLibraryPagesThreeNamesAndPlaysTheChosenFile()
     {
         string[] movies = Sd.Card("a.mp4", "averyveryverylongname.mp4", "b.mp4", "c.mp4");
-        File.WriteAllBytes(Path.ChangeExtension(movies[3], ".jpg"), new byte[] { 1 });
+        foreach (int i in new[] { 0, 3 }) File.WriteAllBytes(Path.ChangeExtension(movies[i], ".jpg"), new byte[] { 1 });
         Sd.Start("0", "0", " ");
         Do("look Ctrl", "wait 2.5", "look UIRemote", "wait 0.1", "look Menu", "wait 4");
         Assert.Equal(new[] { "a.mp4", "averyver...me.mp4", "b.mp4" }, Names());
+        Assert.Equal(new[] { "a.jpg", "000" }, new[] { Thumb(1), Thumb(2) });
         Assert.False(Sd.Find("CtrlsBtn").activeSelf);
         Do("look UIRemote", "wait 0.1", "look selectVideoHouFan", "wait 2.5");
         Assert.Equal(new[] { "c.mp4", "", "" }, Names());
         Assert.Equal(new[] { "c.jpg", "000" }, new[] { Thumb(1), Thumb(2) });
         Do("look UIRemote", "wait 0.1", "look selectVideoQianFan", "wait 2.5");
         Assert.Equal("a.mp4", Names()[0]);
-        Assert.Equal("000", Thumb(1));
+        Assert.Equal("a.jpg", Thumb(1));
         Do("look UIRemote", "wait 0.1", "look selectVideo1", "wait 2.1");
         Assert.False(Sd.Find("selectVideoUI").activeSelf);
         Engine.Run(1f);
