@@ -1810,7 +1810,7 @@ public class OpenAndroidActive : MonoBehaviour
                 if (wish_SetVolume > 0)
                 {
                     m_activity.Call("SpeechRecognitionAlready", "empty");
-                    wish_SetVolume -= 0.1f;
+                    wish_SetVolume = (float)Math.Round(wish_SetVolume - 0.1f, 1);
                     wish_MPCR.SetVolume(wish_SetVolume);
                 }
             }
@@ -1968,7 +1968,7 @@ public class OpenAndroidActive : MonoBehaviour
 
     public void VolumeReduce()
     {
-        wish_SetVolume -= 0.1f;
+        wish_SetVolume = (float)Math.Round(wish_SetVolume - 0.1f, 1);
         wish_NoMuteBtn.SetActive(false);
         wish_MuteBtn.SetActive(true);
         wish_MPCR.SetVolume(wish_SetVolume);
@@ -1983,7 +1983,7 @@ public class OpenAndroidActive : MonoBehaviour
 
     public void shengyin()
     {
-        wish_MPCR.SetVolume(wish_SetVolume - 0.1f);
+        wish_MPCR.SetVolume(wish_SetVolume);
         wish_NoMuteBtn.SetActive(false);
         wish_MuteBtn.SetActive(true);
     }

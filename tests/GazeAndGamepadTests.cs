@@ -70,7 +70,7 @@ public class GazeAndGamepadTests
         Assert.Equal(0f, movie.Volume);
         Assert.True(Active("shengyin") && !Active("mute"));
         Gaze("shengyin");
-        Assert.Equal(0.4f, movie.Volume, 3);
+        Assert.Equal(0.5f, movie.Volume, 3);
         Gaze("Rebroadcast");
         Assert.InRange(movie.GetSeekPosition(), 0, 800);
         Gaze("Close");
@@ -79,7 +79,7 @@ public class GazeAndGamepadTests
 
     [Theory]
     [InlineData("Volume+", 0.99f, 1.01f)]
-    [InlineData("Volume-", -0.11f, 0f)]
+    [InlineData("Volume-", 0f, 0f)]
     public void VolumeButtonsRepeatWhileGazedUpToTheirLimitThenShowThePlainIcon(string button, float low, float high)
     {
         MediaPlayerCtrl movie = Playing();
@@ -221,7 +221,7 @@ public class GazeAndGamepadTests
         Program.Execute("release " + button);
         Engine.Step();
         Assert.Equal(1f, movie.Speed);
-        Assert.Equal(0.4f, movie.Volume, 3);
+        Assert.Equal(0.5f, movie.Volume, 3);
     }
 
     [Fact]

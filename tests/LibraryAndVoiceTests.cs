@@ -185,7 +185,7 @@ public class LibraryAndVoiceTests
 
     [Theory]
     [InlineData("增加音量", 1)]
-    [InlineData("减少音量", -0.1)] // in floats 0.5 - 5 x 0.1 stays just above 0: one step more
+    [InlineData("减少音量", 0.0)]
     public void SpokenVolumeStepsATenthAndStopsAtItsBound(string said, double bound)
     {
         MediaPlayerCtrl movie = Sd.Playing(Sd.Card("a.mp4")[0]);
