@@ -159,7 +159,7 @@ public class HandShankControl : MonoBehaviour {
 				}
 				if(wish_ControlPaneUI.activeSelf)
 				{
-					if(wish_ControlPaneBorderIndex>=0 || wish_ControlPaneBorderIndex>5)
+					if(wish_ControlPaneBorderIndex>=0 && wish_ControlPaneBorderIndex<=5)
 					{
 						ControlPaneBorderMove(6);
 					}
