@@ -117,7 +117,7 @@ public class HandShankControl : MonoBehaviour {
 
 				}
 
-				wish_OpenAndroidActive.VoulmeMute();
+				wish_OpenAndroidActive.VolumeMute();
 
 
 
@@ -485,7 +485,7 @@ public class HandShankControl : MonoBehaviour {
 									}
 									else if(wish_MoviePlayState==1)
 									{
-										wish_OpenAndroidActive.PlyaMovie();
+										wish_OpenAndroidActive.PlayMovie();
 										wish_MoviePlayState = 0;
 									}
 								}
@@ -498,7 +498,7 @@ public class HandShankControl : MonoBehaviour {
 								{
 									if(wish_MovieVolumeState==0)
 									{
-										wish_OpenAndroidActive.VoulmeMute();
+										wish_OpenAndroidActive.VolumeMute();
 										wish_MovieVolumeState = 1;
 									}
 									else if(wish_MovieVolumeState==1)

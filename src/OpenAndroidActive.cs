@@ -410,7 +410,7 @@ public class OpenAndroidActive : MonoBehaviour
                                     {
                                         InstantiateLZ(wish_LZponit.position);
                                         wish_ishaveLZ = 2;
-                                        PlyaMovie();
+                                        PlayMovie();
                                         wish_Timer = 0f;
                                     }
                                     wish_Remotestate = 1;
@@ -603,7 +603,7 @@ public class OpenAndroidActive : MonoBehaviour
                                     {
                                         InstantiateLZ(wish_LZponit.position);
                                         wish_ishaveLZ = 2;
-                                        VoulmeMute();
+                                        VolumeMute();
                                     }
                                     wish_Remotestate = 1;
                                 }
@@ -1932,7 +1932,7 @@ public class OpenAndroidActive : MonoBehaviour
         return wish_shibieOK;
     }
 
-    public void PlyaMovie()
+    public void PlayMovie()
     {
         wish_MPCR.Play();
         FileComFun.globalTimer.Enabled = true;
@@ -1974,7 +1974,7 @@ public class OpenAndroidActive : MonoBehaviour
         wish_MPCR.SetVolume(wish_SetVolume);
     }
 
-    public void VoulmeMute()
+    public void VolumeMute()
     {
         wish_MPCR.SetVolume(0);
         wish_NoMuteBtn.SetActive(true);
