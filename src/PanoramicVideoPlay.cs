@@ -58,14 +58,14 @@ public class PanoramicVideoPlay : MonoBehaviour {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         m_activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-        StartCoroutine(waitAndPlayFile4(1.5f));
+        StartCoroutine(waitAndPlayFromFile(1.5f));
     }
 
     /// <summary>
     /// The file is read only after waitTime seconds. A missing or empty file leaves the path empty
     /// and the mode "0". Any mode other than "20" loads nothing here.
     /// </summary>
-    private IEnumerator waitAndPlayFile4(float waitTime) {
+    private IEnumerator waitAndPlayFromFile(float waitTime) {
         
         yield return new WaitForSeconds(waitTime);
         infoall =LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");

@@ -63,7 +63,7 @@ public class TXTFileComFun : MonoBehaviour {
     /// </summary>
     public static float fAdvertisingTime = 10965.0f;
     /// <summary>
-    /// Used as seconds by waitAndPlayFile2. PlayMovieFun multiplies it by 1000 for mode "20", so
+    /// Used as seconds by waitAndReplayFile. PlayMovieFun multiplies it by 1000 for mode "20", so
     /// 3.0 becomes a 3 s wait.
     /// </summary>
     private static float fWT = 3.0f;
@@ -104,7 +104,7 @@ public class TXTFileComFun : MonoBehaviour {
         bPlayIsOver = false;
         ObjCmL = GameObject.Find("CameraLeft");
         ObjCmR = GameObject.Find("CameraRight");
-        StartCoroutine(waitAndPlayFile4(1.5f));
+        StartCoroutine(waitAndPlayFromFile(1.5f));
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ public class TXTFileComFun : MonoBehaviour {
     /// movie.
     /// </summary>
     public void ISPlayer() {
-        StartCoroutine(waitAndPlayFile3(1.6f));
+        StartCoroutine(waitAndPlayAdvert(1.6f));
 
         if (FileTextPath == string.Empty) {
         } else if (sPlayMode == "1") {
@@ -168,7 +168,7 @@ public class TXTFileComFun : MonoBehaviour {
         CameraControlR = ObjCmR.GetComponent<CameraSeeControlRight>();
         CameraControlL.sPlayMode = sPlayMode;
         CameraControlR.sPlayMode = sPlayMode;
-        playMaterialTextureScale(sPlayMode);
+        showSurfacesForMode(sPlayMode);
     }
 
     /// <summary>
@@ -217,7 +217,7 @@ public class TXTFileComFun : MonoBehaviour {
         // comes fWT seconds later.
         if (bPlayIsOver) {
             StopMoviePlay();
-            StartCoroutine(waitAndPlayFile2(fWT));
+            StartCoroutine(waitAndReplayFile(fWT));
             bPlayIsOver = false;
         }
     }
@@ -245,7 +245,7 @@ public class TXTFileComFun : MonoBehaviour {
     }
     //--------------------------------Movieit timer open or close
     void StartORStopPlayMovieTimer(bool bStartORStop) {
-        // Start resets the count of the current interval, which is why waitAndPlayFile2 stops and
+        // Start resets the count of the current interval, which is why waitAndReplayFile stops and
         // then starts the timer.
         if (bStartORStop == true) {
             sLoadingMovie = "qidong";
@@ -289,7 +289,7 @@ public class TXTFileComFun : MonoBehaviour {
     private IEnumerator waitAndPlayFile(float waitTime) {
         float IwaitTime = waitTime / 1000;
         yield return new WaitForSeconds(IwaitTime);
-        playMaterialTextureScale(sPlayMode);
+        showSurfacesForMode(sPlayMode);
 
         // The advert keeps playing in mode "20" only.
         if (sPlayMode != "20") {
@@ -310,14 +310,14 @@ public class TXTFileComFun : MonoBehaviour {
         StartORStopPlayMovieTimer(true);//------------------------Start the timer duration
     }
 
-    private IEnumerator waitAndPlayFile2(float waitTime) {
+    private IEnumerator waitAndReplayFile(float waitTime) {
         yield return new WaitForSeconds(waitTime);
-        playMaterialTextureScale(sPlayMode);
+        showSurfacesForMode(sPlayMode);
         StartORStopPlayMovieTimer(false);
         StartORStopPlayMovieTimer(true);
         scrMediaPT.Play();
     }
-    private IEnumerator waitAndPlayFile3(float waitTime) {
+    private IEnumerator waitAndPlayAdvert(float waitTime) {
         //open video Advertisement
         yield return new WaitForSeconds(waitTime);
         goAdvMedia.SetActive(true);
@@ -329,7 +329,7 @@ public class TXTFileComFun : MonoBehaviour {
         goScrMedia_down.SetActive(false);
         advMedia.Play();
     }
-    private IEnumerator waitAndPlayFile4(float waitTime) {
+    private IEnumerator waitAndPlayFromFile(float waitTime) {
         yield return new WaitForSeconds(waitTime);
         infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
 		if (infoall == null || infoall.Count == 0) {
@@ -371,8 +371,8 @@ public class TXTFileComFun : MonoBehaviour {
     /// Chooses the visible surfaces for a mode. "2", "12" and "20" change nothing, and unknown
     /// modes, including "0", show the PT renderer.
     /// </summary>
-    private void playMaterialTextureScale(string fPlayMode) {
-        if (fPlayMode == "1") {
+    private void showSurfacesForMode(string sMode) {
+        if (sMode == "1") {
             goScrMedia_up.SetActive(false);
             goScrMedia_down.SetActive(false);
             goScrMedia_left.SetActive(true);
@@ -382,8 +382,8 @@ public class TXTFileComFun : MonoBehaviour {
             goScrMediaPT.SetActive(true);
             goScrMediaPT.renderer.enabled = false;
             goAdvMedia.SetActive(false);
-        } else if (fPlayMode == "2") {
-        } else if (fPlayMode == "3"){
+        } else if (sMode == "2") {
+        } else if (sMode == "3"){
             goScrMedia_up.SetActive(true);
             goScrMedia_down.SetActive(true);
             goScrMedia_left.SetActive(false);
@@ -391,7 +391,7 @@ public class TXTFileComFun : MonoBehaviour {
             goScrMediaPT.SetActive(true);
             goScrMediaPT.renderer.enabled = false;
             goAdvMedia.SetActive(false);
-        } else if (fPlayMode == "10") {
+        } else if (sMode == "10") {
             goScrMedia_up.SetActive(false);
             goScrMedia_down.SetActive(false);
             goScrMedia_left.SetActive(false);
@@ -399,7 +399,7 @@ public class TXTFileComFun : MonoBehaviour {
             goScrMediaPT.SetActive(true);
             goScrMediaPT.renderer.enabled = true;
             goAdvMedia.SetActive(false);
-        } else if (fPlayMode == "11") {
+        } else if (sMode == "11") {
             goScrMedia_up.SetActive(false);
             goScrMedia_down.SetActive(false);
             goScrMedia_left.SetActive(true);
@@ -407,8 +407,8 @@ public class TXTFileComFun : MonoBehaviour {
             goScrMediaPT.SetActive(true);
             goScrMediaPT.renderer.enabled = false;
             goAdvMedia.SetActive(false);
-        } else if (fPlayMode == "12") {
-        } else if (fPlayMode == "20") {
+        } else if (sMode == "12") {
+        } else if (sMode == "20") {
 
         } else {
             goScrMedia_up.SetActive(false);
