@@ -28,7 +28,6 @@ public class OVRUtils {
     public void Blit(RenderTexture source, RenderTexture dest, Material m, bool flip)
     {
 
-        Material mat = m;
         // Draws go into dest, and dest is still the active target after the call returns.
         RenderTexture.active = dest;
         // Exposes source to all shaders as the global _MainTex, which the material's passes
@@ -39,9 +38,9 @@ public class OVRUtils {
         GL.LoadOrtho();
 
         // Every pass redraws the full quad, so a two-pass material draws it twice.
-        for (int i = 0; i < mat.passCount; ++i)
+        for (int i = 0; i < m.passCount; ++i)
         {
-            mat.SetPass(i);
+            m.SetPass(i);
             DrawQuad(flip);
         }
 

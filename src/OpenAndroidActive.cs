@@ -1514,7 +1514,7 @@ public class OpenAndroidActive : MonoBehaviour
             }
             else
             {
-                str = System.IO.Path.GetFileName(src).Substring(0, System.IO.Path.GetFileName(src).Length);
+                str = System.IO.Path.GetFileName(src);
             }
 
             yingpianNames2.text = str;
@@ -1529,7 +1529,7 @@ public class OpenAndroidActive : MonoBehaviour
             }
             else
             {
-                str = System.IO.Path.GetFileName(src).Substring(0, System.IO.Path.GetFileName(src).Length);
+                str = System.IO.Path.GetFileName(src);
             }
 
             yingpianNames3.text = str;
@@ -1653,11 +1653,11 @@ public class OpenAndroidActive : MonoBehaviour
             {
                 if (sLocalPathArray.Length % 3 == 0)
                 {
-                    iPagesCount = (int)(sLocalPathArray.Length / 3);
+                    iPagesCount = sLocalPathArray.Length / 3;
                 }
                 else
                 {
-                    iPagesCount = (int)(sLocalPathArray.Length / 3) + 1;
+                    iPagesCount = sLocalPathArray.Length / 3 + 1;
                 }   
             }
 

@@ -122,8 +122,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
     //--------------------------------Play scripting PlayMovieFun
     private IEnumerator waitAndPlayFile(float waitTime) {
         // waitTime is in milliseconds here, so fWT = 5.0 waits only 0.005 s.
-        float IwaitTime = waitTime / 1000;
-        yield return new WaitForSeconds(IwaitTime);
+        yield return new WaitForSeconds(waitTime / 1000);
         if (sPlayMode == "20") {
             sizeX = 1.0f;
             sizeY = 1.0f;
@@ -146,7 +145,6 @@ public class PanoramicVideoPlay : MonoBehaviour {
         // Interval is in milliseconds. Non-positive values leave the timer as it was, and
         // AutoReset makes it fire every interval.
         if (intervalTime > 0) {
-            intervalTime = intervalTime / 1; 
             globalTimer.Interval = intervalTime;
             globalTimer.AutoReset = true;
             globalTimer.Enabled = true;

@@ -136,7 +136,6 @@ public class TXTFileComFun : MonoBehaviour {
     /// </summary>
     public void ISPlayer(string FileTextPath1) {
         FileTextPath = FileTextPath1;
-        FileTextPath = FileTextPath1;
         float fAdvertisingTime1 = 1000;
         if (sPlayMode == "1") {
             PlayMovieFun(FileTextPath1, fAdvertisingTime1);
@@ -237,7 +236,6 @@ public class TXTFileComFun : MonoBehaviour {
     //--------------------------------Global timer film playeth
     void PlayMovieTimer(double intervalTime) {
         if (intervalTime > 0) {
-            intervalTime = intervalTime / 1;
             globalTimer.Interval = intervalTime;
             globalTimer.AutoReset = true;
             globalTimer.Enabled = true;
@@ -287,8 +285,7 @@ public class TXTFileComFun : MonoBehaviour {
 	}
     //--------------------------------Play scripting PlayMovieFun
     private IEnumerator waitAndPlayFile(float waitTime) {
-        float IwaitTime = waitTime / 1000;
-        yield return new WaitForSeconds(IwaitTime);
+        yield return new WaitForSeconds(waitTime / 1000);
         showSurfacesForMode(sPlayMode);
 
         // The advert keeps playing in mode "20" only.
