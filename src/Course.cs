@@ -94,11 +94,11 @@ public class Course : MonoBehaviour {
 
 	void FixedUpdate(){		
 
-		Vector3 v3JianToongBOXStart = new Vector3(-0.9283575f,3.314483f,-5.523913f);
-		Vector3 v3JianToongBOXctrl = new Vector3(-0.9264145f,3.306809f,-5.532689f);
+		Vector3 v3JianTouBOXStart = new Vector3(-0.9283575f,3.314483f,-5.523913f);
+		Vector3 v3JianTouBOXctrl = new Vector3(-0.9264145f,3.306809f,-5.532689f);
 		
-		Vector3 v3JianToingRenStart = new Vector3(0.4526888f,4.357344f,-6.001638f);
-		Vector3 v3JianToingRenCtrl = new Vector3(0.4604953f,4.33528f,-5.998168f);
+		Vector3 v3JianTouRenStart = new Vector3(0.4526888f,4.357344f,-6.001638f);
+		Vector3 v3JianTouRenCtrl = new Vector3(0.4604953f,4.33528f,-5.998168f);
 		
 		if(bV3BOX==true){
 
@@ -106,13 +106,13 @@ public class Course : MonoBehaviour {
 
 			iBox1+=0.02f;
 
-			jiantouBOX.transform.position=Vector3.Lerp(v3JianToongBOXStart,v3JianToongBOXctrl,JianTouSuDu*Time.deltaTime);
+			jiantouBOX.transform.position=Vector3.Lerp(v3JianTouBOXStart,v3JianTouBOXctrl,JianTouSuDu*Time.deltaTime);
 
 			if(JianTouXunHuanTime<iBox1){
 
 				Debug.Log("Lerp1");
 
-				jiantouBOX.transform.position=Vector3.Lerp(v3JianToongBOXctrl,v3JianToongBOXStart,JianTouSuDu*Time.deltaTime);
+				jiantouBOX.transform.position=Vector3.Lerp(v3JianTouBOXctrl,v3JianTouBOXStart,JianTouSuDu*Time.deltaTime);
 
 				iBox2+=0.02f;
 
@@ -136,13 +136,13 @@ public class Course : MonoBehaviour {
 
 			iRen1+=0.02f;
 
-			jiantouRen.transform.position=Vector3.Lerp(v3JianToingRenStart,v3JianToingRenCtrl,JianTouSuDu*Time.deltaTime);
+			jiantouRen.transform.position=Vector3.Lerp(v3JianTouRenStart,v3JianTouRenCtrl,JianTouSuDu*Time.deltaTime);
 
 			if(JianTouXunHuanTime<iRen1){
 
 				Debug.Log("Lerp1");
 
-				jiantouRen.transform.position=Vector3.Lerp(v3JianToingRenCtrl,v3JianToingRenStart,JianTouSuDu*Time.deltaTime);
+				jiantouRen.transform.position=Vector3.Lerp(v3JianTouRenCtrl,v3JianTouRenStart,JianTouSuDu*Time.deltaTime);
 
 				iRen2+=0.02f;
 

@@ -23,10 +23,10 @@ public class InitializationVRUnity : MonoBehaviour {
 
         UnityEngine.Application.targetFrameRate = 60;
 		
-        float j = 90;
+        float fFieldOfView = 90;
 
-        CameraRight.fieldOfView = j;
-        CameraLeft.fieldOfView = j;
+        CameraRight.fieldOfView = fFieldOfView;
+        CameraLeft.fieldOfView = fFieldOfView;
 		jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
 		jo.Call("funMobileModel");

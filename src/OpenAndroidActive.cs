@@ -1412,39 +1412,39 @@ public class OpenAndroidActive : MonoBehaviour
         }
         else
         {
-            int i2 = 0;
+            int iTotalSeconds = 0;
 
-            string s1 = string.Empty;
-            string s2 = string.Empty;
+            string sMinutes = string.Empty;
+            string sSeconds = string.Empty;
 
-            i2 = iMsec / 1000;
+            iTotalSeconds = iMsec / 1000;
 
-            int iTempV = i2 / 60;
-            int iTempV2 = i2 % 60;
+            int iMinutes = iTotalSeconds / 60;
+            int iSeconds = iTotalSeconds % 60;
 
-            s1 = iTempV.ToString();
-            s2 = iTempV2.ToString();
+            sMinutes = iMinutes.ToString();
+            sSeconds = iSeconds.ToString();
 
-            if (iTempV == 0)
+            if (iMinutes == 0)
             {
-                s1 = "00";
+                sMinutes = "00";
             }
-            else if (iTempV.ToString().Length == 1)
+            else if (iMinutes.ToString().Length == 1)
             {
-                s1 = "0" + iTempV.ToString();
-            }
-
-            if (iTempV2 == 0)
-            {
-                s2 = "00";
-            }
-            else if (iTempV2.ToString().Length == 1)
-            {
-                s2 = "0" + iTempV2.ToString();
+                sMinutes = "0" + iMinutes.ToString();
             }
 
+            if (iSeconds == 0)
+            {
+                sSeconds = "00";
+            }
+            else if (iSeconds.ToString().Length == 1)
+            {
+                sSeconds = "0" + iSeconds.ToString();
+            }
 
-            return s1 + ":" + s2;
+
+            return sMinutes + ":" + sSeconds;
         }
     }
 
@@ -1676,12 +1676,12 @@ public class OpenAndroidActive : MonoBehaviour
                 try
                 {
                     float iSeekPosition = 0;
-                    float iLenth = 0;
+                    float iLength = 0;
                     iSeekPosition = wish_MPCR.GetSeekPosition();
-                    iLenth = wish_MPCR.GetDuration();
-                    if (iSeekPosition > 0 && iLenth > 0)
+                    iLength = wish_MPCR.GetDuration();
+                    if (iSeekPosition > 0 && iLength > 0)
                     {
-                        float fBar = iSeekPosition / iLenth;
+                        float fBar = iSeekPosition / iLength;
                         TEnd.text = fBar.ToString();
                         if (fBar > 0)
                         {
