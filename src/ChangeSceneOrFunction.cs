@@ -65,10 +65,10 @@ public class ChangeSceneOrFunction : MonoBehaviour {
 	/// <param name="EndA"></param>设置目标透明度
 	/// <param name="Speed"></param>设置渐变速度
 	/// <param name="Delay"></param>设置渐变延迟
-	/// <param name="Scence"></param>设置目标场景名
+	/// <param name="Scene"></param>设置目标场景名
 	public void GradientEffect(float StartA,float EndA,
 	                           float Speed,float Delay,
-	                           string Scence,string package,float Times)
+	                           string Scene,string package,float Times)
 	{
 
 
@@ -82,10 +82,10 @@ public class ChangeSceneOrFunction : MonoBehaviour {
 		wish_IsGradient = true;
 
 		Debug.Log(wish_IsGradient);
-		if(!Scence.Equals(string.Empty))
+		if(!Scene.Equals(string.Empty))
 		{
 			wish_IsGoToNextScene = true;
-			wish_SceneName = Scence;
+			wish_SceneName = Scene;
 		}
 
 		if(!package.Equals(string.Empty)){

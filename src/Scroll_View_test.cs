@@ -35,24 +35,24 @@ public class Scroll_View_test : MonoBehaviour {
             case "B3": 
                 Usv.MoveRelative(new Vector3(-10, 0, 0)); break; 
             // B4 to B6 only attach logging callbacks, and clicking again reassigns the same one.
-            case "B4": Usv.onDragFinished = ss; break; 
-            case "B5": Usv.onStoppedMoving =ss2; break;
-            case "B6": Usv.onMomentumMove =ss3; break;
+            case "B4": Usv.onDragFinished = LogDragFinished; break; 
+            case "B5": Usv.onStoppedMoving =LogStoppedMoving; break;
+            case "B6": Usv.onMomentumMove =LogMoving; break;
             default: break;
         }
     }
 
-    void ss()
+    void LogDragFinished()
     {
         MonoBehaviour.print("DragFinished");
     }
 
-    void ss2()
+    void LogStoppedMoving()
     {
         MonoBehaviour.print("StoppedMoving");
     }
 
-    void ss3()
+    void LogMoving()
     {
         MonoBehaviour.print("Moving");
     }

@@ -9,7 +9,7 @@ public class Star : MonoBehaviour {
     // Use this for initialization
 	void Start () {
         // Runs every second after a 1 s delay, so gametime n is roughly n seconds after Start.
-        InvokeRepeating("LaunchProjectile", 1, 1);
+        InvokeRepeating("CountGameTime", 1, 1);
 	}
 	
 	// Update is called once per frame
@@ -17,7 +17,7 @@ public class Star : MonoBehaviour {
         
 	}
 
-    void LaunchProjectile() {
+    void CountGameTime() {
         gametime++;
         if (gametime == 1000) {
             CancelInvoke();

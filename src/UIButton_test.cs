@@ -6,7 +6,7 @@ public class UIButton_test : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Overwrites any existing click handler on the button.
-        UIEventListener.Get(UB.gameObject).onClick = c;
+        UIEventListener.Get(UB.gameObject).onClick = BtnClick;
         // True makes the hover look apply at once, without a tween.
         UB.SetState(UIButtonColor.State.Hover, true);
 	}
@@ -16,7 +16,7 @@ public class UIButton_test : MonoBehaviour {
 	
 	}
 
-    private void c(GameObject go)
+    private void BtnClick(GameObject go)
     {
         Debug.Log(UB.duration);
             
