@@ -21,7 +21,7 @@ public class OpenAndroidActive : MonoBehaviour
     private float wish_MediaSpeedKT = -1;
     private float wish_SetVolume = 0.5f;
     private TXTFileComFun FileComFun;
-    private GameObject Obj;
+    private GameObject ObjCameraController;
 
     private int wish_indextstart;
     private int wish_indextpause;
@@ -182,8 +182,8 @@ public class OpenAndroidActive : MonoBehaviour
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         m_activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-        Obj = GameObject.Find("OVRCameraController");
-        FileComFun = Obj.GetComponent<TXTFileComFun>();
+        ObjCameraController = GameObject.Find("OVRCameraController");
+        FileComFun = ObjCameraController.GetComponent<TXTFileComFun>();
 
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         jo.Call("StartActivity2");
@@ -225,7 +225,7 @@ public class OpenAndroidActive : MonoBehaviour
         return ms.ToArray();
     }
 
-    IEnumerator waitAndPlayFile2(float waitTime)
+    IEnumerator waitAndStartListening(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
